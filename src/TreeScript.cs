@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TreeScript : MonoBehaviour
+{
+    public int tile;
+
+    public int GetTile()
+    {
+        return tile;
+    }
+}
