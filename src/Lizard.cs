@@ -147,7 +147,7 @@ public class Lizard : MonoBehaviour
                 for (int i = 0; i <= 4; i++)
                 {
                     foreach (GameObject tree in ps.trees)
-                        if (ps.fires[ps.mod(ps.CurrentTile() + i)] > 0 && tree.GetComponent<TreeScript>().GetTile() == ps.CurrentTile() + i)
+                        if (ps.fires[ps.mod(ps.CurrentTile() + i)] > 0 && tree.GetComponent<TreeScript>().GetTile() == ps.mod(ps.CurrentTile() + i))
                             if (!fireExtinguishSound.isPlaying)
                                 fireExtinguishSound.Play();
 
@@ -171,7 +171,7 @@ public class Lizard : MonoBehaviour
                 //play sound if there are water droplets falling where there is a burning tree
                 for (int i = 4; i >= 0; i--)
                     foreach (GameObject tree in ps.trees)
-                        if (ps.fires[ps.mod(ps.CurrentTile() - i)] > 0 && tree.GetComponent<TreeScript>().GetTile() == ps.CurrentTile() - i)
+                        if (ps.fires[ps.mod(ps.CurrentTile() - i)] > 0 && tree.GetComponent<TreeScript>().GetTile() == ps.mod(ps.CurrentTile() - i))
                             if (!fireExtinguishSound.isPlaying)
                                 fireExtinguishSound.Play();
 
