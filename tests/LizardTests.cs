@@ -57,6 +57,12 @@ public class LizardTests
 
         Host.Frame(lizard, "Left");
         Assert.False(particles.isPlaying);
+
+        Planet.rotationAngle = 335;
+        Host.Frame(lizard, "Fire1");
+        Planet.rotationAngle = 5;
+        Host.Frame(lizard, "Right Jump");
+        Assert.True(lizard.fireExtinguishSound.isPlaying);
     }
 
     [Fact]
