@@ -57,7 +57,6 @@ public class Lizard : MonoBehaviour
         {
             // Planting costs 10 water and needs only a positive balance, not 10 or more.
             waterAmount -= 10f;
-            PlanetScript ps = planet.GetComponent<PlanetScript>();
             ps.CreateTree(ps.rotationAngle, 0);
         }
         if (movePosition.x > 0)
